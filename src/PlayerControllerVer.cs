@@ -69,9 +69,9 @@ public class PlayerControllerVer : Singleton<PlayerControllerVer>
             float dis = Vector3.Distance(transform.position, target.transform.position);
             float playerWidth = (GetComponent<BoxCollider2D>().bounds.size.x) / 2;
             float targetWidth = (target.GetComponent<BoxCollider2D>().bounds.size.x) / 2;
-            // A target counts only when the player's position lies within half its collider width.
+            // A target counts when its collider and the player's overlap: the distance is at most the sum of their half widths.
             // The first match in array order wins and the camera switches to it.
-            if (dis <= targetWidth)
+            if (dis <= playerWidth + targetWidth)
             {
                 nextPoint = target;
                 Singleton<CameraManager>.Instance.FollowTarget(target);

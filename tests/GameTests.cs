@@ -43,12 +43,12 @@ public class GameTests
     }
 
     [Fact]
-    public void PressTethersToTheAnchorInReachAndReleaseFrees()
+    public void PressTethersToAnOverlappedAnchorAndReleaseFrees()
     {
-        var player = Swing(2.3f);
+        var player = Swing(2.6f);
         Frame(down: true);
         var hinge = player.GetComponent<HingeJoint2D>();
-        Assert.Equal((new Vector2(2 - 2.3f, 0), true, 300f, 300f), (hinge.anchor, hinge.useMotor, hinge.motor.maxMotorTorque, hinge.motor.motorSpeed));
+        Assert.Equal((new Vector2(2 - 2.6f, 0), true, 300f, 300f), (hinge.anchor, hinge.useMotor, hinge.motor.maxMotorTorque, hinge.motor.motorSpeed));
         Assert.Equal(new Vector3(2, 1, -10), CameraManager.Instance.transform.position);
 
         player.transform.position = new Vector3(2.5f, 0, 0);
@@ -57,7 +57,7 @@ public class GameTests
         Frame(up: true);
         Assert.False(Tethered(player));
 
-        player.transform.position = new Vector3(5, 1, 0);
+        player.transform.position = new Vector3(3.01f, 1, 0);
         Frame(down: true);
         Assert.False(Tethered(player));
     }
