@@ -50,11 +50,11 @@ public class UIStart : Singleton<UIStart>
 
     public void OnRateButtonClick()
     {
-
+        Application.OpenURL(RateUrl);
     }
 
     public void OnRankButtonClick()
     {
-
+        Social.ShowLeaderboardUI();
     }
 }

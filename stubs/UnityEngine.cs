@@ -161,6 +161,12 @@ namespace UnityEngine
         static CultureInfo ui => CultureInfo.CurrentUICulture;
         public static SystemLanguage systemLanguage => ui.Name.StartsWith("ja") ? SystemLanguage.Japanese
             : (ui.Name + ui.Parent.Name).Contains("zh-Hans") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
+        public static void OpenURL(string url) => Console.WriteLine("open " + url);
+    }
+
+    public static class Social
+    {
+        public static void ShowLeaderboardUI() => Console.WriteLine("leaderboard asked for");
     }
 
     public static class Resources

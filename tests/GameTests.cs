@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -160,5 +162,17 @@ public class GameTests
             ui.OnShareButtonClick();
             Assert.Equal(text, ui.defultTxt);
         }
+    }
+
+    [Fact]
+    public void RateButtonOpensRateUrlAndRankButtonAsksForTheLeaderboard()
+    {
+        var ui = StartScreen();
+        ui.RateUrl = "https://rate.example";
+        var output = new StringWriter();
+        Console.SetOut(output);
+        ui.OnRateButtonClick();
+        ui.OnRankButtonClick();
+        Assert.Equal("open https://rate.example\nleaderboard asked for\n", output.ToString());
     }
 }
