@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class CameraManager : Singleton<CameraManager>
 {
-    /// <summary>
-    /// Moves the camera to the target's x and y, keeping its own z.
-    /// </summary>
     public void FollowTarget(GameObject target)
     {
         Vector3 targetPos = target.transform.position;

@@ -202,11 +202,7 @@ namespace UnityEngine
     public class Collider2D : Component { }
     public struct Bounds { public Vector3 size; }
 
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size = new Vector2(1, 1);
-        public Bounds bounds => new Bounds { size = new Vector3(size.x, size.y, 0) };
-    }
+    public class BoxCollider2D : Collider2D { public Bounds bounds = new Bounds { size = new Vector3(1, 1, 0) }; }
 
     public class HideInInspector : Attribute { }
 }

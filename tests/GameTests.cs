@@ -1,162 +1,93 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests
 {
-    public GameTests() => Scene.Clear();
+    public GameTests() => Host.Build(5);
 
-    static GameObject Make(string name, float x = 0, float y = 0, Transform parent = null)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
+    static void Run(params string[] lines) => Array.ForEach(lines, Host.Run);
 
-    static void Frame(bool down = false, bool up = false)
-    {
-        (Input.down, Input.up) = (down, up);
-        Scene.Frame();
-    }
+    static LineRenderer Line(string name = "Line") => GameObject.Find(name + "(Clone)")?.GetComponent<LineRenderer>();
 
-    static LineRenderer Line() => GameObject.Find("Line(Clone)")?.GetComponent<LineRenderer>();
-
-    static bool Tethered(GameObject player) => Line() != null | player.GetComponent<HingeJoint2D>() != null;
-
-    static GameObject Swing(float x)
-    {
-        var camera = Make("Camera");
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<CameraManager>();
-        Make("Line").AddComponent<LineRenderer>();
-        var anchor = Make("Anchor", 2, 1);
-        anchor.AddComponent<BoxCollider2D>();
-        var player = Make("Player", x, 1);
-        player.AddComponent<BoxCollider2D>();
-        var ctrl = player.AddComponent<PlayerControllerVer>();
-        (ctrl.targetPoints, ctrl.LinePrefab) = (new[] { anchor }, GameObject.Find("Line"));
-        return player;
-    }
+    static bool Tethered() => Line() != null | Host.player.GetComponent<HingeJoint2D>() != null;
 
     [Fact]
     public void PressTethersToAnOverlappedAnchorAndReleaseFrees()
     {
-        var player = Swing(2.6f);
-        Frame(down: true);
-        var hinge = player.GetComponent<HingeJoint2D>();
-        Assert.Equal((new Vector2(2 - 2.6f, 0), true, 300f, 300f), (hinge.anchor, hinge.useMotor, hinge.motor.maxMotorTorque, hinge.motor.motorSpeed));
-        Assert.Equal(new Vector3(2, 1, -10), CameraManager.Instance.transform.position);
-
-        player.transform.position = new Vector3(2.5f, 0, 0);
-        Frame();
-        Assert.Equal((new Vector3(2, 1, 0), player.transform.position), (Line().GetPosition(0), Line().GetPosition(1)));
-        Frame(up: true);
-        Assert.False(Tethered(player));
-
-        player.transform.position = new Vector3(3.01f, 1, 0);
-        Frame(down: true);
-        Assert.False(Tethered(player));
+        Run("move Player 3.6 0", "press");
+        var hinge = Host.player.GetComponent<HingeJoint2D>();
+        Assert.Equal((new Vector2(3 - 3.6f, 0), true, 300f, 300f), (hinge.anchor, hinge.useMotor, hinge.motor.maxMotorTorque, hinge.motor.motorSpeed));
+        Assert.Equal(new Vector3(3, 0, -10), Host.camera.position);
+        Run("move Player 3.5 -1");
+        Assert.Equal((new Vector3(3, 0, 0), new Vector3(3.5f, -1, 0)), (Line().GetPosition(0), Line().GetPosition(1)));
+        Run("release");
+        Assert.False(Tethered());
+        Run("move Player 4.01 0", "press");
+        Assert.False(Tethered());
     }
 
     [Fact]
     public void AfterAWallHitAPressTethersNothing()
     {
-        var player = Swing(2);
-        player.SendMessage("OnTriggerEnter2D", Make("Floor").AddComponent<BoxCollider2D>());
-        Frame(down: true);
-        Assert.True(Tethered(player));
-        Frame(up: true);
-
-        var wall = Make("Wall");
-        wall.tag = "Wall";
-        player.SendMessage("OnTriggerEnter2D", wall.AddComponent<BoxCollider2D>());
-        Frame(down: true);
-        Assert.False(Tethered(player));
+        Host.player.SendMessage("OnTriggerEnter2D", Host.anchors[1].GetComponent<BoxCollider2D>());
+        Run("press");
+        Assert.True(Tethered());
+        Run("release", "wall", "press");
+        Assert.False(Tethered());
     }
 
     [Fact]
     public void StartPlayerHangsFromItsTargetAndIsPushedOnlyBelowIt()
     {
-        Make("Line").AddComponent<LineRenderer>();
-        var player = Make("StartPlayer", 1, 0);
-        var body = player.AddComponent<Rigidbody2D>();
-        body.velocity = new Vector2(3, 4);
-        var image = Make("Image", 1, 0, player.transform).transform;
-        var ctrl = player.AddComponent<PlayerStartCtrl>();
-        (ctrl.target, ctrl.LinePrefab, ctrl.LineStartPos, ctrl.addForce) = (Make("Target", 0, 3), GameObject.Find("Line"), Make("Pos", 1, 0.5f, player.transform).transform, 10);
-        Frame();
-        Assert.Equal(new Vector2(-1, 3), player.GetComponent<HingeJoint2D>().anchor);
-        Assert.Equal((new Vector3(0, 3, 0), new Vector3(1, 0.5f, 0)), (Line().GetPosition(0), Line().GetPosition(1)));
-        Assert.Equal(18.43, image.rotation.eulerAngles.z, 2);
-        Assert.Equal(new Vector2(3, 4), body.velocity);
-
-        player.transform.position = new Vector3(0.05f, 0, 0);
-        Frame();
-        Assert.Equal(new Vector2(9, 12), body.velocity);
+        Run("");
+        Assert.Equal(new Vector2(-1, 3), Host.body.GetComponent<HingeJoint2D>().anchor);
+        Assert.Equal((new Vector3(0, 0, 0), new Vector3(1, -2.5f, 0)), (Line("StartLine").GetPosition(0), Line("StartLine").GetPosition(1)));
+        Assert.Equal(18.43, Host.image.rotation.eulerAngles.z, 2);
+        Assert.Equal(new Vector2(2, 0), Host.body.velocity);
+        Run("move StartPlayer 0.05 -3");
+        Assert.Equal(new Vector2(3, 0), Host.body.velocity);
     }
 
     [Fact]
     public void AnchorPointsComeFromTheChildrenAndShowTheirState()
     {
-        var points = Make("Points").transform;
-        var first = Make("First", 0, 0, points);
-        var point = first.AddComponent<Point>();
-        var sprite = first.AddComponent<SpriteRenderer>();
-        Assert.Equal(new[] { first, Make("Second", 3, 0, points) }, points.gameObject.AddComponent<PointManager>().points);
-        Frame();
-        Assert.Equal("Grey", sprite.sprite.name);
-        point.SetConnect();
-        Assert.Equal("Green", sprite.sprite.name);
-        point.SetNext();
-        Assert.Equal("Blue", sprite.sprite.name);
-        point.SetDisConnect();
-        Assert.Equal("Grey", sprite.sprite.name);
+        Assert.Equal(new[] { "Point1", "Point2", "Point3" }, Host.anchors.Select(a => a.name));
+        string Sprite(string line)
+        {
+            Run(line);
+            return Host.anchors[1].GetComponent<SpriteRenderer>().sprite.name;
+        }
+        Assert.Equal(("Grey", "Green", "Blue", "Grey"), (Sprite(""), Sprite("Point2 SetConnect"), Sprite("Point2 SetNext"), Sprite("Point2 SetDisConnect")));
     }
 
     [Fact]
     public void LevelHudShowsLevelsProgressCompletionAndPause()
     {
-        Make("GameManager").AddComponent<GameManager>().levelIndex = 5;
-        var ui = Make("UIManager").AddComponent<UIManager>();
-        (ui.levelSliderImg, ui.txtCurrent, ui.txtNext, ui.txtComplete, ui.pauseBox) =
-            (Make("Slider").AddComponent<Image>(), Make("Current").AddComponent<Text>(), Make("Next").AddComponent<Text>(), Make("Complete").AddComponent<Text>(), Make("Pause"));
-        ui.txtComplete.gameObject.SetActive(false);
-        Frame();
-        Assert.Equal(("4", "5"), (ui.txtCurrent.text, ui.txtNext.text));
-
-        ui.SetLevelSliderImg(3, 4);
-        for (int i = 0; i < 60; i++, Frame())
-            if (i == 30) Assert.Equal(0.375, ui.levelSliderImg.fillAmount, 3);
-        Assert.Equal(0.75, ui.levelSliderImg.fillAmount, 3);
-
-        ui.ShowCompleteTxt();
-        ui.SetPauseBox(true);
-        Assert.True(ui.txtComplete.gameObject.activeSelf && ui.pauseBox.activeSelf);
-        ui.SetPauseBox(false);
-        Assert.False(ui.pauseBox.activeSelf);
-    }
-
-    static UIStart StartScreen()
-    {
-        Make("GameManager").AddComponent<GameManager>().levelIndex = 3;
-        var ui = Make("UIStart").AddComponent<UIStart>();
-        (ui.levelTxt, ui.defultTxtChinese, ui.defultTxtEnglish, ui.defultTxtJapanese) = (Make("Level").AddComponent<Text>(), "zh", "en", "ja");
-        Frame();
-        return ui;
+        Run("");
+        var hud = Host.hud;
+        Assert.Equal(("4", "5"), (hud.txtCurrent.text, hud.txtNext.text));
+        hud.SetLevelSliderImg(3, 4);
+        for (int i = 0; i < 60; i++, Run(""))
+            if (i == 30) Assert.Equal(0.375, hud.levelSliderImg.fillAmount, 3);
+        Assert.Equal(0.75, hud.levelSliderImg.fillAmount, 3);
+        hud.ShowCompleteTxt();
+        hud.SetPauseBox(true);
+        Assert.True(hud.txtComplete.gameObject.activeSelf && hud.pauseBox.activeSelf);
+        hud.SetPauseBox(false);
+        Assert.False(hud.pauseBox.activeSelf);
     }
 
     [Fact]
     public void StartScreenShowsTheLevelAndSharesInTheDeviceLanguage()
     {
-        var ui = StartScreen();
-        Assert.Equal("2", ui.levelTxt.text);
-        foreach (var (culture, text) in new[] { ("ja-JP", "ja"), ("zh-CN", "zh"), ("en-US", "en") })
+        Run("");
+        var ui = Host.start;
+        Assert.Equal("4", ui.levelTxt.text);
+        foreach (var (culture, text) in new[] { ("ja-JP", ui.defultTxtJapanese), ("zh-CN", ui.defultTxtChinese), ("en-US", ui.defultTxtEnglish) })
         {
             CultureInfo.CurrentUICulture = new CultureInfo(culture);
             ui.OnShareButtonClick();
@@ -167,12 +98,10 @@ public class GameTests
     [Fact]
     public void RateButtonOpensRateUrlAndRankButtonAsksForTheLeaderboard()
     {
-        var ui = StartScreen();
-        ui.RateUrl = "https://rate.example";
         var output = new StringWriter();
         Console.SetOut(output);
-        ui.OnRateButtonClick();
-        ui.OnRankButtonClick();
-        Assert.Equal("open https://rate.example\nleaderboard asked for\n", output.ToString());
+        Host.start.OnRateButtonClick();
+        Host.start.OnRankButtonClick();
+        Assert.Equal($"open {Host.start.RateUrl}\nleaderboard asked for\n", output.ToString());
     }
 }
