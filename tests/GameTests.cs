@@ -13,7 +13,7 @@ public class GameTests
 
     static LineRenderer Line(string name = "Line") => GameObject.Find(name + "(Clone)")?.GetComponent<LineRenderer>();
 
-    static bool Tethered() => Line() != null | Host.player.GetComponent<HingeJoint2D>() != null;
+    static bool Tethered() => Line() != null || Host.player.GetComponent<HingeJoint2D>() != null;
 
     [Fact]
     public void PressTethersToAnOverlappedAnchorAndReleaseFrees()
