@@ -16,6 +16,7 @@ public class PlayerStartCtrl : MonoBehaviour
     private Rigidbody2D rig2D;
     private HingeJoint2D hingJoint;
     private LineRenderer lineRenderer;
+    private bool pushed;
 
     // Use this for initialization
     void Start()
@@ -38,12 +39,13 @@ public class PlayerStartCtrl : MonoBehaviour
         SetLinePos();
         RotateArround();
 
-        // This fires on every frame the player is within 0.1 units horizontally of the target,
-        // near the bottom or top of the arc.
-        if (Mathf.Abs(transform.position.x - target.transform.position.x) < 0.1f)
+        // Push once per pass, on the first frame within 0.1 units horizontally of the target.
+        bool near = Mathf.Abs(transform.position.x - target.transform.position.x) < 0.1f;
+        if (near && !pushed)
         {
             rig2D.AddForce(rig2D.velocity.normalized * addForce, ForceMode2D.Impulse);
         }
+        pushed = near;
     }
 
     void RotateArround()

@@ -41,14 +41,14 @@ public class GameTests
     }
 
     [Fact]
-    public void StartPlayerHangsFromItsTargetAndIsPushedOnlyBelowIt()
+    public void StartPlayerHangsFromItsTargetAndIsPushedOncePerPass()
     {
         Run("");
         Assert.Equal(new Vector2(-1, 3), Host.body.GetComponent<HingeJoint2D>().anchor);
         Assert.Equal((new Vector3(0, 0, 0), new Vector3(1, -2.5f, 0)), (Line("StartLine").GetPosition(0), Line("StartLine").GetPosition(1)));
         Assert.Equal(18.43, Host.image.rotation.eulerAngles.z, 2);
         Assert.Equal(new Vector2(2, 0), Host.body.velocity);
-        Run("move StartPlayer 0.05 -3");
+        Run("move StartPlayer 0.05 -3", "");
         Assert.Equal(new Vector2(3, 0), Host.body.velocity);
     }
 
