@@ -74,7 +74,7 @@ public class PlayerControllerVer : Singleton<PlayerControllerVer>
             if (dis <= playerWidth + targetWidth)
             {
                 nextPoint = target;
-                Singleton<CameraManager>.Instance.FollowTarget(target);
+                CameraManager.Instance.FollowTarget(target);
                 break;
             }
         }
